@@ -7,6 +7,7 @@ namespace Lanrolia {
 	/// <summary>
 	/// Field order and types define the marshalled layout, so they must not be reordered.
 	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
 	public class BITMAPINFO
 	{
 		public int biSize;

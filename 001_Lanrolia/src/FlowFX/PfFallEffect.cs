@@ -4,6 +4,7 @@ using System.Collections;
 using System.Drawing;
 using Microsoft.WindowsCE.Forms;
 using Lanrolia.PocketFrog;
+using Point = System.Drawing.Point;
 #endregion
 
 namespace Lanrolia.FlowFX

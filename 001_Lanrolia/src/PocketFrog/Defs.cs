@@ -1,4 +1,5 @@
 using System;
+using DisplayOrientation = System.Windows.Forms.ScreenOrientation;
 
 namespace Lanrolia.PocketFrog
 {
@@ -55,6 +56,21 @@ namespace Lanrolia.PocketFrog
       m_swapEffect = swapEffect;
 
     }
+  }
+
+  /// <summary>
+  /// How the display presents its back buffer.
+  /// </summary>
+  public enum SwapEffect
+  {
+    SWAP_DISCARD
+  }
+
+  /// <summary>
+  /// Filled in by surface_lock.
+  /// </summary>
+  public struct LockInfo
+  {
   }
 
 }

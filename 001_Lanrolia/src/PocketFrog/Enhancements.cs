@@ -1,4 +1,3 @@
-using PocketFrog;
 using System;
 using System.Drawing;
 namespace Lanrolia.PocketFrog 

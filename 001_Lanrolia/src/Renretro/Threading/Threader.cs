@@ -2,6 +2,8 @@ using System.Threading;
 
 namespace Renretro.Threading 
 {
+	public delegate void ThreaderTickHandler(object sender);
+
 	/// <summary>
 	/// Background timer: raises ThreaderTick on a worker thread every Interval milliseconds while
 	/// Enabled is true.

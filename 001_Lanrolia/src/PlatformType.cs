@@ -1,0 +1,11 @@
+namespace Lanrolia {
+	/// <summary>
+	/// The kinds of Windows Mobile device that Device tells apart.
+	/// </summary>
+	public enum PlatformType {
+		Unknown,
+		PocketPC,
+		Smartphone,
+		Mobile
+	}
+}
