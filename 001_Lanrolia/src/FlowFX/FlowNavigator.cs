@@ -53,6 +53,7 @@ namespace Lanrolia.FlowFX {
 		private void rootView(FlowForm view) {
 			root= view;
 			stack.Push(view);
+			root.Activated+= new EventHandler(activate);
 		}
 
 		/// <summary>
