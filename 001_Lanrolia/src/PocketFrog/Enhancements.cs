@@ -315,9 +315,7 @@ namespace Lanrolia.PocketFrog
 			ushort color
 		)
 		{
-			// The arguments are forwarded as x1, x2, y1, y2, which is not the order of the
-			// parameters.
-			PF.rasterizer_drawlineusingcoords(uobj, x1, x2, y1, y2, color);
+			PF.rasterizer_drawlineusingcoords(uobj, x1, y1, x2, y2, color);
 		}
 
 		public void DrawLine(

@@ -30,7 +30,7 @@ namespace Lanrolia.PocketFrog
             Marshal.Copy(data, 0, buff, data.Length);
             // The native loader takes a start and an end pointer. For example, a 1000-byte image
             // at address 5000 ends at 6000.
-            IntPtr obj = PF.image_loadimagefrommem(buff, new IntPtr(buff.ToInt32() + data.Length));
+            IntPtr obj = PF.image_loadimagefrommem(buff, new IntPtr(buff.ToInt64() + data.Length));
             if (obj.ToInt32() == 0) return (null); else return (new Surface(obj));
         }
 
