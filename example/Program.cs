@@ -1,0 +1,101 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Lanrolia.FlowFX;
+using Renretro.Threading;
+
+namespace Lanrolia.Example
+{
+	/// <summary>
+	/// The library's example. The main form is the root FlowForm; its button goes Forward to
+	/// numbered pages with the effect named on the command line (PfSlideEffect, GdFallEffect, ...).
+	/// </summary>
+	public class MainForm : FlowForm
+	{
+		private static Type effectType = typeof(NoEffect);
+		private Label clock;
+		private Threader threader;
+
+		public MainForm()
+		{
+			Text = "Lanrolia";
+			StartPosition = FormStartPosition.Manual;
+			Bounds = new Rectangle(0, 0, 240, 320);
+			BackColor = Color.LightSteelBlue;
+			AddLabel(this, "Platform: " + Device.PlatformType, 10);
+			clock = AddLabel(this, "", 40);
+			AddButton(this, "Forward", 80).Click += delegate { Open(this, 1); };
+
+			// The tick comes on the Threader's own thread; Invoke brings it to the root's.
+			threader = new Threader();
+			threader.Interval = 1000;
+			threader.ThreaderTick += delegate
+			{
+				FlowNavigator.Invoke(delegate { clock.Text = DateTime.Now.ToLongTimeString(); });
+			};
+			threader.Enabled = true;
+		}
+
+		internal static Label AddLabel(Form form, string text, int top)
+		{
+			Label label = new Label();
+			label.Text = text;
+			label.Bounds = new Rectangle(10, top, 220, 24);
+			form.Controls.Add(label);
+			return label;
+		}
+
+		internal static Button AddButton(Form form, string text, int top)
+		{
+			Button button = new Button();
+			button.Text = text;
+			button.Bounds = new Rectangle(10, top, 220, 30);
+			form.Controls.Add(button);
+			return button;
+		}
+
+		internal static void Open(FlowForm from, int number)
+		{
+			from.FlowNavigator.Forward(new PageForm(number), (Effect)Activator.CreateInstance(effectType));
+		}
+
+		protected override void OnLoad(EventArgs args)
+		{
+			base.OnLoad(args);
+			// The GapiDraw effects open their display on this window.
+			GapiDrawEffect.hh = Handle;
+		}
+
+		protected override void OnClosed(EventArgs args)
+		{
+			threader.Enabled = false;
+			base.OnClosed(args);
+		}
+
+		[STAThread]
+		static void Main(string[] args)
+		{
+			if (args.Length > 0)
+				effectType = typeof(Effect).Assembly.GetType("Lanrolia.FlowFX." + args[0], true);
+			Application.Run(new MainForm());
+		}
+	}
+
+	/// <summary>
+	/// A numbered page: Escape goes Back, one button goes Forward again and one goes Home.
+	/// </summary>
+	public class PageForm : FlowForm
+	{
+		public PageForm(int number)
+		{
+			Text = "Page " + number;
+			StartPosition = FormStartPosition.Manual;
+			Bounds = new Rectangle(0, 0, 240, 320);
+			BackColor = number % 2 == 1 ? Color.Khaki : Color.PaleGreen;
+			KeyPreview = true;
+			MainForm.AddLabel(this, "Page " + number + " (Escape goes back)", 10);
+			MainForm.AddButton(this, "Forward", 40).Click += delegate { MainForm.Open(this, number + 1); };
+			MainForm.AddButton(this, "Home", 80).Click += delegate { FlowNavigator.Home(); };
+		}
+	}
+}
