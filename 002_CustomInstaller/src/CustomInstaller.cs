@@ -27,10 +27,10 @@ namespace CustomInstaller
             string filepath = ceAppMgr == null ? null : ceAppMgr.GetValue("") as string;
             if (filepath != null)
             {
-                // Quoted so paths with spaces stay one argument. Null opens the manager with no
-                // package.
+                // The package is quoted so a path with spaces stays one argument; the manager's own
+                // path needs no quotes. Null opens the manager with no package.
                 String arguments = arg == null ? "" : String.Format("\"{0}\"", arg);
-                Process p = Process.Start(String.Format("\"{0}\"", filepath), arguments);
+                Process p = Process.Start(filepath, arguments);
                 // Blocks until the manager exits, so the runtime package opens only after the
                 // application package is handled.
                 p.WaitForExit();
