@@ -22,9 +22,9 @@ namespace Lanrolia.Example
 			StartPosition = FormStartPosition.Manual;
 			Bounds = new Rectangle(0, 0, 240, 320);
 			BackColor = Color.LightSteelBlue;
-			AddLabel(this, "Platform: " + Device.PlatformType, 10);
-			clock = AddLabel(this, "", 40);
-			AddButton(this, "Forward", 80).Click += delegate { Open(this, 1); };
+			Add(this, new Label(), "Platform: " + Device.PlatformType, 10);
+			clock = Add(this, new Label(), "", 40);
+			Add(this, new Button(), "Forward", 80).Click += delegate { Open(this, 1); };
 
 			// The tick comes on the Threader's own thread; Invoke brings it to the root's.
 			threader = new Threader();
@@ -36,22 +36,12 @@ namespace Lanrolia.Example
 			threader.Enabled = true;
 		}
 
-		internal static Label AddLabel(Form form, string text, int top)
+		internal static T Add<T>(Form form, T control, string text, int top) where T : Control
 		{
-			Label label = new Label();
-			label.Text = text;
-			label.Bounds = new Rectangle(10, top, 220, 24);
-			form.Controls.Add(label);
-			return label;
-		}
-
-		internal static Button AddButton(Form form, string text, int top)
-		{
-			Button button = new Button();
-			button.Text = text;
-			button.Bounds = new Rectangle(10, top, 220, 30);
-			form.Controls.Add(button);
-			return button;
+			control.Text = text;
+			control.Bounds = new Rectangle(10, top, 220, 30);
+			form.Controls.Add(control);
+			return control;
 		}
 
 		internal static void Open(FlowForm from, int number)
@@ -93,9 +83,9 @@ namespace Lanrolia.Example
 			Bounds = new Rectangle(0, 0, 240, 320);
 			BackColor = number % 2 == 1 ? Color.Khaki : Color.PaleGreen;
 			KeyPreview = true;
-			MainForm.AddLabel(this, "Page " + number + " (Escape goes back)", 10);
-			MainForm.AddButton(this, "Forward", 40).Click += delegate { MainForm.Open(this, number + 1); };
-			MainForm.AddButton(this, "Home", 80).Click += delegate { FlowNavigator.Home(); };
+			MainForm.Add(this, new Label(), "Page " + number + " (Escape goes back)", 10);
+			MainForm.Add(this, new Button(), "Forward", 40).Click += delegate { MainForm.Open(this, number + 1); };
+			MainForm.Add(this, new Button(), "Home", 80).Click += delegate { FlowNavigator.Home(); };
 		}
 	}
 }

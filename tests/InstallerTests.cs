@@ -25,7 +25,7 @@ public class InstallerTests
 	/// </summary>
 	class Host : CustomInstaller.CustomInstaller
 	{
-		public void AfterInstall()
+		public void RaiseAfterInstall()
 		{
 			OnAfterInstall(new Hashtable());
 		}
@@ -88,7 +88,7 @@ public class InstallerTests
 					}
 			};
 			timer.Start();
-			new Host().AfterInstall();
+			new Host().RaiseAfterInstall();
 			timer.Stop();
 		});
 		installer.Start();

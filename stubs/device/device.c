@@ -195,6 +195,20 @@ static const int *rectOf(handle h)
 	return r ? r->r : NULL;
 }
 
+/* A new object of the given kind on target, the pixels it draws on or holds. */
+static handle on(int kind, handle target)
+{
+	handle h = create(kind);
+	objs[h].target = target;
+	return h;
+}
+
+static obj *pixelsOf(handle h, int kind)
+{
+	obj *o = get(h, kind);
+	return o ? get(o->target, PIXELS) : NULL;
+}
+
 /* ---- coredll ---- */
 
 int SystemParametersInfo(unsigned action, unsigned size, char *buffer, int winIni)
@@ -223,23 +237,10 @@ handle GetForegroundWindow(void)
 	return FOREGROUND_WINDOW;
 }
 
-static handle dcOn(handle target)
-{
-	handle dc = create(DC);
-	objs[dc].target = target;
-	return dc;
-}
-
-static obj *drawnOn(handle dc)
-{
-	obj *d = get(dc, DC);
-	return d ? get(d->target, PIXELS) : NULL;
-}
-
 /* Every window's device context draws on the screen. */
 handle GetDC(handle window)
 {
-	return dcOn(1);
+	return on(DC, 1);
 }
 
 handle ReleaseDC(handle window, handle dc)
@@ -250,7 +251,7 @@ handle ReleaseDC(handle window, handle dc)
 
 handle CreateCompatibleDC(handle dc)
 {
-	return dcOn(0);
+	return on(DC, 0);
 }
 
 handle DeleteDC(handle dc)
@@ -289,7 +290,7 @@ handle CreateDIBSection(handle dc, const bitmapinfo *bi, unsigned usage, void **
 int StretchBlt(handle dst, int x, int y, int w, int h, handle src, int sx, int sy, int sw, int sh, unsigned rop)
 {
 	int d[4] = { x, y, x + w, y + h }, s[4] = { sx, sy, sx + sw, sy + sh };
-	stretch(drawnOn(dst), NULL, d, drawnOn(src), s);
+	stretch(pixelsOf(dst, DC), NULL, d, pixelsOf(src, DC), s);
 	return 1;
 }
 
@@ -325,9 +326,7 @@ typedef struct {
 
 handle display_create(handle window, const displayparameters *parameters)
 {
-	handle buffer = pixels(parameters->width, parameters->height, 16), d = create(DISPLAY);
-	objs[d].target = buffer;
-	return d;
+	return on(DISPLAY, pixels(parameters->width, parameters->height, 16));
 }
 
 void display_destroy(handle d)
@@ -347,20 +346,20 @@ handle display_getbackbuffer(handle d)
 
 int display_getwidth(handle d)
 {
-	obj *p = get(display_getbackbuffer(d), PIXELS);
+	obj *p = pixelsOf(d, DISPLAY);
 	return p ? p->w : 0;
 }
 
 int display_getheight(handle d)
 {
-	obj *p = get(display_getbackbuffer(d), PIXELS);
+	obj *p = pixelsOf(d, DISPLAY);
 	return p ? p->h : 0;
 }
 
 /* Copies the back buffer, or the given part of it, to the screen. */
 void display_update(handle d, handle r)
 {
-	obj *buffer = get(display_getbackbuffer(d), PIXELS);
+	obj *buffer = pixelsOf(d, DISPLAY);
 	const int *s = rectOf(r);
 	copy(&objs[1], NULL, s ? s[0] : 0, s ? s[1] : 0, buffer, s);
 }
@@ -422,7 +421,7 @@ int surface_unlock(handle s, int discard) { return 0; }
 
 handle surface_getdc(handle s, int discard)
 {
-	return get(s, PIXELS) ? dcOn(s) : 0;
+	return get(s, PIXELS) ? on(DC, s) : 0;
 }
 
 int surface_releasedc(handle s, handle dc)
@@ -562,16 +561,13 @@ void rect_movetopoint(handle r, handle p)
 
 handle rasterizer_create(handle target)
 {
-	handle r = create(RASTER);
-	objs[r].target = target;
-	return r;
+	return on(RASTER, target);
 }
 
 /* The rasterizer's target; the rasterizer itself holds the clip rectangle. */
 static obj *targetOf(handle r)
 {
-	obj *ra = get(r, RASTER);
-	return ra ? get(ra->target, PIXELS) : NULL;
+	return pixelsOf(r, RASTER);
 }
 
 void rasterizer_blitusingcoords(handle r, int x, int y, handle source, handle srcRect)
@@ -754,7 +750,7 @@ static unsigned from_colorref(uint32_t c)
 
 handle CGapiDraw_Create(void)
 {
-	return create(GAPI);
+	return on(GAPI, 0);
 }
 
 void CGapiDisplay_OpenDisplay(handle g, handle window, int options)
@@ -776,7 +772,7 @@ handle CGapiDisplay_GetBackBuffer(handle g)
 
 void CGapiDisplay_Flip(handle g)
 {
-	copy(&objs[1], NULL, 0, 0, get(CGapiDisplay_GetBackBuffer(g), PIXELS), NULL);
+	copy(&objs[1], NULL, 0, 0, pixelsOf(g, GAPI), NULL);
 }
 
 handle CGapiSurface_CreateSurface(handle g, int w, int h)
