@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Threading;
 using Lanrolia.FlowFX;
@@ -97,6 +98,14 @@ public class NavigationTests
 		Assert.True(stopped >= 3, "ticks: " + stopped);
 		Assert.NotSame(Thread.CurrentThread, worker);
 		Assert.False(threader.Enabled);
+		Assert.Equal(stopped, ticks);
+
+		// A long interval is slept in one-second slices, so disabling returns within about one.
+		threader.Interval = 60000;
+		threader.Enabled = true;
+		Stopwatch watch = Stopwatch.StartNew();
+		threader.Enabled = false;
+		Assert.True(watch.ElapsedMilliseconds < 3000, "took " + watch.ElapsedMilliseconds);
 		Assert.Equal(stopped, ticks);
 	}
 }
