@@ -344,18 +344,6 @@ handle display_getbackbuffer(handle d)
 	return p ? p->target : 0;
 }
 
-int display_getwidth(handle d)
-{
-	obj *p = pixelsOf(d, DISPLAY);
-	return p ? p->w : 0;
-}
-
-int display_getheight(handle d)
-{
-	obj *p = pixelsOf(d, DISPLAY);
-	return p ? p->h : 0;
-}
-
 /* Copies the back buffer, or the given part of it, to the screen. */
 void display_update(handle d, handle r)
 {
@@ -403,6 +391,9 @@ unsigned surface_getheight(handle s)
 	obj *p = get(s, PIXELS);
 	return p ? p->h : 0;
 }
+
+int display_getwidth(handle d) { return (int)surface_getwidth(display_getbackbuffer(d)); }
+int display_getheight(handle d) { return (int)surface_getheight(display_getbackbuffer(d)); }
 
 void surface_setcolormask(handle s, int mask)
 {
