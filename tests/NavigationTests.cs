@@ -107,5 +107,13 @@ public class NavigationTests
 		threader.Enabled = false;
 		Assert.True(watch.ElapsedMilliseconds < 3000, "took " + watch.ElapsedMilliseconds);
 		Assert.Equal(stopped, ticks);
+
+		// A handler may turn the Threader off from its own worker.
+		ManualResetEvent returned = new ManualResetEvent(false);
+		threader.Interval = 20;
+		threader.ThreaderTick += sender => { threader.Enabled = false; returned.Set(); };
+		threader.Enabled = true;
+		Assert.True(returned.WaitOne(3000), "turning it off from a tick did not return");
+		Assert.False(threader.Enabled);
 	}
 }

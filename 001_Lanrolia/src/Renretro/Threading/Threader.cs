@@ -13,6 +13,7 @@ namespace Renretro.Threading
 		public event ThreaderTickHandler ThreaderTick;
 		private bool workerThreadDone = true;
 		private AutoResetEvent workerThreadTerminated;
+		private Thread worker;
 		private int interval;
 
 		public Threader()
@@ -34,7 +35,8 @@ namespace Renretro.Threading
 
 		/// <summary>
 		/// Setting false blocks the caller until the worker exits, which can take up to one sleep
-		/// slice, about a second at most.
+		/// slice, about a second at most. A tick handler that sets it false returns at once, and
+		/// the worker exits after the handler.
 		/// </summary>
 		public bool Enabled
 		{
@@ -52,6 +54,8 @@ namespace Renretro.Threading
 						// Only one worker runs at a time because a new thread starts only when the
 						// previous one has been marked done.
 						Thread t = new Thread(new ThreadStart(MyWorkerThread));
+						workerThreadTerminated.Reset();
+						worker = t;
 						t.Start();
 					}
 				}
@@ -60,7 +64,8 @@ namespace Renretro.Threading
 					if (!workerThreadDone)
 					{
 						workerThreadDone = true;
-						workerThreadTerminated.WaitOne();
+						if (Thread.CurrentThread != worker)
+							workerThreadTerminated.WaitOne();
 					}
 				}
 			}
@@ -70,13 +75,13 @@ namespace Renretro.Threading
 		{
 			while (!workerThreadDone)
 			{
-				// Long intervals sleep in one-second slices so that disabling is noticed within a
-				// second instead of after the whole interval.
+				// Long intervals sleep in one-second slices, the last one the remainder, so that
+				// disabling is noticed within a second instead of after the whole interval.
 				if (interval > 1000)
 				{
 					for (int i = 0; i < interval; i += 1000)
 					{
-						Thread.Sleep(1000);
+						Thread.Sleep(System.Math.Min(1000, interval - i));
 						if (workerThreadDone)
 						{
 							break;
