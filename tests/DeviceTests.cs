@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using Lanrolia;
@@ -48,6 +49,17 @@ public class DeviceTests
 		Surface loaded = Surface.LoadImageFromMem(DrawingWrapper.CreateBitmap(4, 2, pixels, info));
 		Assert.Equal(PFUtility.RGB(Color.Red), new Rasterizer(loaded).GetPixel(0, 1));
 		loaded.Dispose();
+
+		// Each load frees its own copy of the image: a hundred loads of a 768 KB image leave the
+		// process no larger.
+		BITMAPINFO large = DrawingWrapper.GetOurNiceBitmap(512, 512);
+		byte[] image = DrawingWrapper.CreateBitmap(512, 512, new byte[large.biSizeImage], large);
+		Process process = Process.GetCurrentProcess();
+		long before = process.WorkingSet64;
+		for (int i = 0; i < 100; i++)
+			Surface.LoadImageFromMem(image).Dispose();
+		process.Refresh();
+		Assert.True(process.WorkingSet64 - before < 32 << 20, "grew by " + (process.WorkingSet64 - before));
 	}
 
 	[Fact]

@@ -31,6 +31,7 @@ namespace Lanrolia.PocketFrog
             // The native loader takes a start and an end pointer. For example, a 1000-byte image
             // at address 5000 ends at 6000.
             IntPtr obj = PF.image_loadimagefrommem(buff, new IntPtr(buff.ToInt64() + data.Length));
+            Marshal.FreeCoTaskMem(buff);
             if (obj.ToInt32() == 0) return (null); else return (new Surface(obj));
         }
 
