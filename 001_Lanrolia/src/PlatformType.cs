@@ -5,7 +5,6 @@ namespace Lanrolia {
 	public enum PlatformType {
 		Unknown,
 		PocketPC,
-		Smartphone,
-		Mobile
+		Smartphone
 	}
 }

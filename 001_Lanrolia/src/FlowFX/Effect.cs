@@ -17,7 +17,7 @@ namespace Lanrolia.FlowFX
 		/// </summary>
 		public void DrawStartBar()
 		{
-			IntPtr hwnd = Coredll.FindWindow(Device.PlatformType == PlatformType.Mobile ? "HHTaskBar" : "Tray", null);
+			IntPtr hwnd = Coredll.FindWindow(Device.PlatformType == PlatformType.PocketPC ? "HHTaskBar" : "Tray", null);
 			Coredll.InvalidateRect(hwnd, IntPtr.Zero, true);
 		}
 	}
