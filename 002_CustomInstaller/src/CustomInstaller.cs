@@ -25,6 +25,10 @@ namespace CustomInstaller
             // The App Paths default value holds the manager's path. A missing key or value gives
             // null and shows the warning.
             string filepath = ceAppMgr == null ? null : ceAppMgr.GetValue("") as string;
+            if (ceAppMgr != null)
+            {
+                ceAppMgr.Close();
+            }
             if (filepath != null)
             {
                 // The package is quoted so a path with spaces stays one argument; the manager's own
