@@ -260,6 +260,14 @@ handle DeleteDC(handle dc)
 	return 1;
 }
 
+int DeleteObject(handle object)
+{
+	if (!get(object, PIXELS))
+		return 0;
+	destroy(object);
+	return 1;
+}
+
 handle SelectObject(handle dc, handle object)
 {
 	obj *d = get(dc, DC);
