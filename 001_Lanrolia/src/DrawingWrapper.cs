@@ -36,6 +36,9 @@ namespace Lanrolia {
 		[DllImport("coredll.dll")]
 		internal static extern IntPtr DeleteDC(IntPtr hdc);
 
+		[DllImport("coredll.dll")]
+		internal static extern bool DeleteObject(IntPtr hObject);
+
 		[DllImport("coredll.dll")] 
 		internal static extern IntPtr CreateCompatibleDC(IntPtr hdc);
 

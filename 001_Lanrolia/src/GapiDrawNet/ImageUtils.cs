@@ -5,9 +5,6 @@ namespace Lanrolia.GapiDrawNet
 {
 	public class ImageUtils
 	{
-		[DllImport("coredll.dll")]
-		private static extern bool DeleteObject(IntPtr hObject);
-
 		/// <summary>
 		/// Returns a BMP file image of the screen; offset is the screen row copied to the top.
 		/// </summary>
@@ -23,7 +20,7 @@ namespace Lanrolia.GapiDrawNet
 			byte[] pixels = new byte[bi.biSizeImage];
 			Marshal.Copy(bits, pixels, 0, pixels.Length);
 			DrawingWrapper.SelectObject(memoryDc, old);
-			DeleteObject(dib);
+			DrawingWrapper.DeleteObject(dib);
 			DrawingWrapper.DeleteDC(memoryDc);
 			DrawingWrapper.ReleaseDC(IntPtr.Zero, screenDc);
 			return DrawingWrapper.CreateBitmap(width, height, pixels, bi);
