@@ -202,7 +202,7 @@ namespace Lanrolia.FlowFX {
 		/// </summary>
 		private void Activate() {
 			try {
-				FlowForm form= (FlowForm)Current;
+				FlowForm form= Current;
 				form.Text= form.realText;
 				form.Activate();
 			} catch (Exception) {

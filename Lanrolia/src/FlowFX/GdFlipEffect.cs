@@ -34,7 +34,7 @@ namespace Lanrolia.FlowFX
 
       // Frames stop below half the width. FlipIn and FlipOut change the width by frame*2 pixels,
       // and they index lineSimple arrays that hold middle+1 points.
-      int i = (int)screenSurface.Width / 2;
+      int i = screenSurface.Width / 2;
       int frame = 1;
 
       gapiDisplay.BackBuffer.SetClipper(0,0, screenSurface.Width, screenSurface.Height);
@@ -63,7 +63,7 @@ namespace Lanrolia.FlowFX
       // shows the new form blank instead of the old content.
       screenSurface.FillRect(r, GapiUtility.RGB(nextForm.BackColor));
       
-      i = (int)screenSurface.Width / 2;
+      i = screenSurface.Width / 2;
       frame = 1;
 
       while (frame < i)
@@ -95,7 +95,7 @@ namespace Lanrolia.FlowFX
     private void FlipIn(int frame, GapiSurface scaleBuffer, GapiSurface surface, GapiSurface buffer)
     {
       // Flip In
-      int middle = (int)surface.Width / 2;
+      int middle = surface.Width / 2;
       GDRect r, rDest;
       GDBLTFX fxBlend = new GDBLTFX();
 
@@ -103,15 +103,15 @@ namespace Lanrolia.FlowFX
       // down out to the right edge. The line s between their frame-th points gives each column's
       // inset, up to 60.
       Point[] points = this.lineSimple (middle, 0, 0,0);
-      Point[] points2 = this.lineSimple (middle, 60, (int)surface.Width, 0);
+      Point[] points2 = this.lineSimple (middle, 60, surface.Width, 0);
 
       // Keeps frame a valid index into points and points2, which hold middle+1 entries.
       if (frame < middle)
       {
         Point[] s = lineSimple(points2[frame].X,points2[frame].Y,points[frame].X,points[frame].Y);
 
-        r = new GDRect(0, 0, frame*2, (int)surface.Height);
-        rDest = new GDRect(0,0, (int)surface.Width, (int)surface.Height);
+        r = new GDRect(0, 0, frame*2, surface.Height);
+        rDest = new GDRect(0,0, surface.Width, surface.Height);
 
         scaleBuffer.Blt (ref r, surface, ref rDest, 0, ref fxBlend);
 
@@ -119,9 +119,9 @@ namespace Lanrolia.FlowFX
         {
           // This is a one-pixel column inset by s[i].Y at top and bottom. At an inset of 60, a
           // 320-row column spans rows 60 to 260, which produces the perspective taper.
-          r = new GDRect(s[i].X, s[i].Y, s[i].X+1, (int)surface.Height-s[i].Y);
+          r = new GDRect(s[i].X, s[i].Y, s[i].X+1, surface.Height-s[i].Y);
           // Columns are written right to left, the mirror of FlipOut's order.
-          rDest = new GDRect(s.Length-i-1, 0, s.Length-i,(int)surface.Height);
+          rDest = new GDRect(s.Length-i-1, 0, s.Length-i,surface.Height);
           buffer.Blt (ref r, scaleBuffer, ref rDest, 0, ref fxBlend);
         }
       }
@@ -136,7 +136,7 @@ namespace Lanrolia.FlowFX
     /// <param name="buffer"><see cref="Lanrolia.GapiDrawNet.GapiSurface"/> Buffer</param>
     private void FlipOut(int frame, GapiSurface scaleBuffer, GapiSurface surface, GapiSurface buffer)
     {
-      int middle = (int)surface.Width / 2;
+      int middle = surface.Width / 2;
       GDRect r, rDest;
       GDBLTFX fxBlend = new GDBLTFX();
 
@@ -147,14 +147,14 @@ namespace Lanrolia.FlowFX
       {
         Point[] s = lineSimple(points2[frame].X,points2[frame].Y,points[frame].X,points[frame].Y);
 
-        r = new GDRect(0, 0, surface.Width-frame*2,(int)surface.Height);
-        rDest = new GDRect(0,0, (int)surface.Width, (int)surface.Height);
+        r = new GDRect(0, 0, surface.Width-frame*2,surface.Height);
+        rDest = new GDRect(0,0, surface.Width, surface.Height);
         scaleBuffer.Blt (ref r, surface, ref rDest, 0, ref fxBlend);
 
         for (int i = 0; i < s.Length-1; i++)
         {
-          r = new GDRect(s[i].X, s[i].Y, s[i].X+1, (int)surface.Height-s[i].Y);
-          rDest = new GDRect(i, 0, i+1,(int)surface.Height);
+          r = new GDRect(s[i].X, s[i].Y, s[i].X+1, surface.Height-s[i].Y);
+          rDest = new GDRect(i, 0, i+1,surface.Height);
           buffer.Blt (ref r, scaleBuffer, ref rDest, 0, ref fxBlend);
         }
       }

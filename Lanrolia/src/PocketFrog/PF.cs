@@ -44,7 +44,7 @@ namespace Lanrolia.PocketFrog
     [System.Runtime.InteropServices.DllImport("PocketFrogCWrapper.dll", EntryPoint="display_getorientation")]      public static extern uint    display_getorientation(IntPtr display);
     /// <summary>
     /// Display sizes come back as signed Int32, while surface sizes below are UInt32. Code mixing
-    /// them needs casts, as the effects do with (int)Width.
+    /// them needs casts, like those in Surface.Width and Height.
     /// </summary>
     [System.Runtime.InteropServices.DllImport("PocketFrogCWrapper.dll", EntryPoint="display_getwidth")]            public static extern Int32   display_getwidth(IntPtr display);
     [System.Runtime.InteropServices.DllImport("PocketFrogCWrapper.dll", EntryPoint="display_getheight")]            public static extern Int32   display_getheight(IntPtr display);

@@ -40,12 +40,12 @@ namespace Lanrolia.PocketFrog
 
         public void Set(int ax, int ay)
         {
-            PF.point_set(uobj, (int)ax, (int)ay);
+            PF.point_set(uobj, ax, ay);
         }
 
         public void Translate(int dx, int dy)
         {
-            PF.point_translate(uobj, (int)dx, (int)dy);
+            PF.point_translate(uobj, dx, dy);
         }
 
         public static Point operator +(Point p1, Point p2)

@@ -47,7 +47,7 @@ namespace Lanrolia.PocketFrog
 
         public Surface(int width, int height)
         {
-            uobj = PF.surface_create((int)width, (int)height);
+            uobj = PF.surface_create(width, height);
         }
 
         public void Dispose()
