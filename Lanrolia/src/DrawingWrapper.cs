@@ -94,7 +94,6 @@ namespace Lanrolia {
  
  
 			// BITMAPFILEHEADER is 14 bytes and starts at offset 0 in the array 
-			byte[] bh = new byte[14]; 
  
 			// 14 byte File header 
 			System.BitConverter.GetBytes((short)('B' + 

@@ -19,8 +19,6 @@ namespace Lanrolia.FlowFX
 		{
 			base.Swap(lastForm,nextForm,opening);
 
-			int orderToSet = (opening) ? -1 : 1;
-
 			GapiSurface backBuffer = TakeScreenShot(-lastForm.Bounds.Y);
 
 			GapiSurface scalingBuffer = new GapiSurface(backBuffer.GapiDraw);

@@ -24,7 +24,6 @@ namespace Lanrolia.FlowFX
     public override void Swap(FlowForm lastForm, FlowForm nextForm, bool opening)
     {
       base.Swap (lastForm, nextForm, opening);
-      int gravity = (opening) ? -1 : 1;
 
       Surface screenSurface = this.TakeScreenShot(-lastForm.Bounds.Y);
       Surface backBuffer = new Surface(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);

@@ -53,10 +53,9 @@ namespace Renretro.Threading
 						workerThreadDone = false;
 						// Only one worker runs at a time because a new thread starts only when the
 						// previous one has been marked done.
-						Thread t = new Thread(new ThreadStart(MyWorkerThread));
+						worker = new Thread(new ThreadStart(MyWorkerThread));
 						workerThreadTerminated.Reset();
-						worker = t;
-						t.Start();
+						worker.Start();
 					}
 				}
 				else
