@@ -53,7 +53,7 @@ namespace Lanrolia.FlowFX {
 		private void rootView(FlowForm view) {
 			root= view;
 			stack.Push(view);
-			root.Activated+= new EventHandler(activate);
+			root.Activated+= new EventHandler(rootActivated);
 		}
 
 		/// <summary>
@@ -209,7 +209,7 @@ namespace Lanrolia.FlowFX {
 			}
 		}
 
-		private void activate(object src, EventArgs ea) {
+		private void rootActivated(object src, EventArgs ea) {
 			FlowForm form = Current;
 			IntPtr handle= GetForegroundWindow();
 			// Activates Current only when it is not already the foreground window.

@@ -34,23 +34,23 @@ namespace Lanrolia.FlowFX
 
       // Frames stop below half the width. FlipIn and FlipOut change the width by frame*2 pixels,
       // and they index lineSimple arrays that hold middle+1 points.
-      int i = screenSurface.Width / 2;
+      int middle = screenSurface.Width / 2;
       int frame = 1;
 
       gapiDisplay.BackBuffer.SetClipper(0,0, screenSurface.Width, screenSurface.Height);
-      while (frame < i)
+      while (frame < middle)
       {
         // Cleared to 0 every frame so that pixels outside the tapered columns do not keep the
         // previous frame.
         gapiDisplay.BackBuffer.FillRect(0);
-        // Closing plays the same frames in reverse order through i-frame-1.
+        // Closing plays the same frames in reverse order through middle-frame-1.
         if (opening)
           this.FlipOut(frame, backBuffer, screenSurface, gapiDisplay.BackBuffer);
         else
-          this.FlipIn (i-frame-1, backBuffer, screenSurface, gapiDisplay.BackBuffer);
+          this.FlipIn (middle-frame-1, backBuffer, screenSurface, gapiDisplay.BackBuffer);
         gapiDisplay.Flip();
         // The step grows with frame and is at least 1, so the motion speeds up. For a 240-pixel
-        // width (i = 120), frames go 1,2,3,4,5,7,9,12,16,22,30,42,58,81,113.
+        // width (middle = 120), frames go 1,2,3,4,5,7,9,12,16,22,30,42,58,81,113.
         frame += Math.Max(1, (int)(Math.Abs(frame)*0.4));
       }
 
@@ -63,20 +63,20 @@ namespace Lanrolia.FlowFX
       // shows the new form blank instead of the old content.
       screenSurface.FillRect(r, GapiUtility.RGB(nextForm.BackColor));
       
-      i = screenSurface.Width / 2;
+      middle = screenSurface.Width / 2;
       frame = 1;
 
-      while (frame < i)
+      while (frame < middle)
       {
         gapiDisplay.BackBuffer.FillRect(0);
         if (opening)
           this.FlipIn(frame, backBuffer, screenSurface, gapiDisplay.BackBuffer);
         else
-          this.FlipOut (i-frame-1, backBuffer, screenSurface, gapiDisplay.BackBuffer);
+          this.FlipOut (middle-frame-1, backBuffer, screenSurface, gapiDisplay.BackBuffer);
         gapiDisplay.Flip();
-        // Here the step shrinks as frame nears i, so the motion slows down. For i = 120, frames go
-        // 1,48,76,93,103,109,113,115,117,118,119.
-        frame += Math.Max(1, (int)(Math.Abs(i-frame)*0.4));
+        // Here the step shrinks as frame nears middle, so the motion slows down. For middle = 120,
+        // frames go 1,48,76,93,103,109,113,115,117,118,119.
+        frame += Math.Max(1, (int)(Math.Abs(middle-frame)*0.4));
       }
 
       screenSurface.Dispose();

@@ -18,7 +18,7 @@ namespace Lanrolia.FlowFX
 			Surface oldForm = TakeScreenShot(-lastForm.Bounds.Y);
 			Surface scaleBuffer = new Surface(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
 			int half = oldForm.Width / 2;
-			int yFactor = 1;
+			int unfoldFrame = 1;
 			display.GetBackBuffer();
 			display.SetClipping(new Rect(0, 0, display.GetWidth(), display.GetHeight()));
 			// Phase one steps frame by 60% of itself: 1, 2, 3, 4, 6, 9...
@@ -47,19 +47,19 @@ namespace Lanrolia.FlowFX
 			r.FillRect(bgRect, PFUtility.RGB(nextForm.BackColor));
 
 			half = oldForm.Width / 2;
-			yFactor = 1;
-			// The step shrinks as yFactor nears half, so the unfold slows down at the end.
-			while (yFactor < half)
+			unfoldFrame = 1;
+			// The step shrinks as unfoldFrame nears half, so the unfold slows down at the end.
+			while (unfoldFrame < half)
 			{
 				display.GetBackBuffer();
 				display.Clear(0);
 				if (opening)
-					this.FlipIn(yFactor, scaleBuffer, oldForm, display);
+					this.FlipIn(unfoldFrame, scaleBuffer, oldForm, display);
 				else
-					this.FlipOut(half - yFactor - 1, scaleBuffer, oldForm, display);
+					this.FlipOut(half - unfoldFrame - 1, scaleBuffer, oldForm, display);
 
 				display.Update();
-				yFactor += Math.Max(1, (int)(Math.Abs(half - yFactor)*0.6));
+				unfoldFrame += Math.Max(1, (int)(Math.Abs(half - unfoldFrame)*0.6));
 			}
 
 			oldForm.Dispose();
@@ -169,17 +169,17 @@ namespace Lanrolia.FlowFX
 	
 			if (dx != 0)
 			{
-				float down = (float)dy / dx;
-				// This is the intercept c in y = mx + c; each y is rounded to the nearest pixel.
-				float corner = y0 - down * x0;
+				float m = (float)dy / dx;
+				// b is the intercept in y = mx + b; each y is rounded to the nearest pixel.
+				float b = y0 - m * x0;
 
 				dx = x1 > x0 ? 1 : -1;		
 
 				while (!(x0 == x1))
 				{
 					x0 += dx;
-					// y = mx + c
-					y0 = (int)Math.Round(down * x0 + corner);
+					// y = mx + b
+					y0 = (int)Math.Round(m * x0 + b);
 					points.Add(new System.Drawing.Point(x0, y0));
 				}
 			}

@@ -27,9 +27,9 @@ namespace Lanrolia.FlowFX
 					display.Dispose();
 					
 				lastOrientation = SystemSettings.ScreenOrientation;
-				DisplayParameters dppLite = new DisplayParameters(lastOrientation, SwapEffect.SWAP_DISCARD);
+				DisplayParameters parameters = new DisplayParameters(lastOrientation, SwapEffect.SWAP_DISCARD);
 				// The display is bound to a throwaway Control.
-				display = Display.Create(new Control(), dppLite);
+				display = Display.Create(new Control(), parameters);
 				// Releases the keyboard input that the display grabbed, so hardware keys keep
 				// reaching the forms.
 				GXCloseInput();
