@@ -89,8 +89,7 @@ namespace Lanrolia.FlowFX
     protected override void OnKeyPress(KeyPressEventArgs args)
     {
       base.OnKeyPress(args);
-      // 27 is the Escape character.
-      if (args.KeyChar == 27)
+      if (args.KeyChar == (char)Keys.Escape)
       {
         this.FlowNavigator.Back ();
         args.Handled = true;
